@@ -3,6 +3,14 @@ namespace EldeBex
 {
     public partial class MainRibbon
     {
+        private System.ComponentModel.IContainer components = null;
+
+        public MainRibbon()
+            : base(Globals.Factory.GetRibbonFactory())
+        {
+            InitializeComponent();
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
@@ -229,5 +237,24 @@ namespace EldeBex
             this.group4.ResumeLayout(false);
             this.group4.PerformLayout();
         }
+
+        internal RibbonTab tab1;
+        internal RibbonGroup group1;
+        internal RibbonButton btnServer;
+        internal RibbonButton btnLogin;
+        internal RibbonButton btnResouces;
+        internal RibbonGroup group2;
+        internal RibbonButton btnSave;
+        internal RibbonButton btnGenerate;
+        internal RibbonButton btnWebScan;
+        internal RibbonGroup group3;
+        internal RibbonComboBox cbExpDirect;
+        internal RibbonLabel label2;
+        internal RibbonComboBox cbDataConfig;
+        internal RibbonComboBox cbExpMode;
+        internal RibbonLabel label1;
+        internal RibbonComboBox cbSumType;
+        internal RibbonGroup group4;
+        internal RibbonButton btnWebReport;
     }
 }

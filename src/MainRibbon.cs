@@ -11,6 +11,7 @@ using Report.Com;
 using Report.Model;
 using EldeBex.UserControls;
 using EldeBex.ReportClass;
+using EldeBex.ReportForm;
 using Application = Microsoft.Office.Interop.Excel.Application;
 using DataTable = System.Data.DataTable;
 namespace EldeBex
@@ -54,6 +55,21 @@ namespace EldeBex
             dragDrop(Target);
 
             Globals.ThisAddIn.Application.ScreenUpdating = true;
+        }
+
+        //拖拽字段到单元格: 资源面板正拖着字段时，在该单元格记录数据集和字段
+        public void dragDrop(Range Target)
+        {
+            modelCell field = ctpResources == null ? null : ((ucResources)ctpResources.Control).dragCell;
+            if (field != null)
+            {
+                string bookName = ExcelOperator.getActiveWorkBookNameNoExtension();
+                string sheetName = Globals.ThisAddIn.Application.ActiveSheet.Name;
+                ReportXml.setCellProperty(bookName, sheetName, Target.Row, Target.Column, enumReport.Element_DefineField.dataset_id.ToString(), field.dataset_id);
+                ReportXml.setCellProperty(bookName, sheetName, Target.Row, Target.Column, enumReport.Element_DefineField.dataset_name.ToString(), field.dataset_name);
+                ReportXml.setCellProperty(bookName, sheetName, Target.Row, Target.Column, enumReport.Element_DefineField.field_id.ToString(), field.field_id);
+                ReportXml.setCellProperty(bookName, sheetName, Target.Row, Target.Column, enumReport.Element_DefineField.field_name.ToString(), field.field_name);
+            }
         }
 
         //单元格选择改变
@@ -138,11 +154,38 @@ namespace EldeBex
         }
 
         #region 工具栏按钮事件
+        //登陆: 用户名和密码正确时启用控件，并只订阅一次 Excel 事件
+        private void btnLogin_Click(object sender, RibbonControlEventArgs e)
+        {
+            Login f = new Login();
+            f.StartPosition = FormStartPosition.CenterParent;
+            if (f.ShowDialog() == DialogResult.OK)
+            {
+                if (bllReportDefine.Login(f.userName, f.password))
+                {
+                    setControlStatus();
+                    Application app = Globals.ThisAddIn.Application;
+                    app.WorkbookAfterSave -= Application_WorkbookAfterSave;
+                    app.WorkbookAfterSave += Application_WorkbookAfterSave;
+                    app.SheetChange -= Application_SheetChange;
+                    app.SheetChange += Application_SheetChange;
+                    app.SheetSelectionChange -= Application_SheetSelectionChange;
+                    app.SheetSelectionChange += Application_SheetSelectionChange;
+                }
+                else
+                {
+                    MessageBox.Show("用户名或密码错误！");
+                }
+            }
+        }
+
         //资源面板
         private void btnResouces_Click(object sender, RibbonControlEventArgs e)
         {
             OpenResources();
         }
+
+        Microsoft.Office.Tools.CustomTaskPane ctpResources;
 
         //打开资源面板方法
         public void OpenResources()
@@ -216,7 +259,7 @@ namespace EldeBex
                 // The FileTime suffix gives each generated copy its own file name, so repeated
                 // runs of the same template do not overwrite each other.
                 string reportName = report.TEMPLATE_NAME + "_" + DateTime.Now.ToFileTime();
-                string path = "C:\\TempReport\\" + reportName + ".xls";
+                string path = System.IO.Path.Combine(ReportXml.tempReportPath, reportName + ".xls");
                 Globals.ThisAddIn.Application.ActiveWorkbook.SaveCopyAs(path);
                 // The copy is opened after SaveCopyAs, so it becomes the active workbook. The cell
                 // writes below go through Application.Sheets and so fill the copy, leaving the
@@ -355,6 +398,12 @@ namespace EldeBex
         private void cbExpDirect_TextChanged(object sender, RibbonControlEventArgs e)
         {
             cbExpDirectChange();
+        }
+
+        //扩展方向
+        public void cbExpDirectChange()
+        {
+            setExpDirect();
         }
 
         //设置扩展方向

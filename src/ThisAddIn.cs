@@ -107,6 +107,23 @@ namespace EldeBex
         }
         #endregion
 
+        #region 添加鼠标右键菜单
+        //添加鼠标右键菜单: 插入、删除、sheet重命名
+        private void AddCellRightMenu()
+        {
+            Microsoft.Office.Core.CommandBar bar = this.Application.CommandBars["cell"];
+            menuInserCell = (Office.CommandBarButton)bar.Controls.Add(Office.MsoControlType.msoControlButton, missing, missing, missing, true);
+            menuInserCell.Caption = "插入";
+            menuInserCell.Click += menuInsertCommand_Click;
+            menuDeleteCell = (Office.CommandBarButton)bar.Controls.Add(Office.MsoControlType.msoControlButton, missing, missing, missing, true);
+            menuDeleteCell.Caption = "删除";
+            menuDeleteCell.Click += menuDeleteCommand_Click;
+            menuSheetRename = (Office.CommandBarButton)bar.Controls.Add(Office.MsoControlType.msoControlButton, missing, missing, missing, true);
+            menuSheetRename.Caption = "sheet重命名";
+            menuSheetRename.Click += menuSheetRenameCommand_Click;
+        }
+        #endregion
+
         #region 还原excel原始右键菜单（很常用）
         //还原excel原始右键菜单
         private void ResetRightMenu()
