@@ -104,7 +104,7 @@ namespace StandIn
             books.SelectedIndexChanged += (s, e) => Pick(() => app.ActiveWorkbook = app.Workbooks[books.SelectedIndex]);
             sheets.SelectedIndexChanged += (s, e) => Pick(() => app.ActiveWorkbook.ActiveSheet = app.Sheets[sheets.SelectedIndex]);
             grid.SelectionChanged += (s, e) => Pick(() => SelectedRange().Select());
-            grid.CellValueChanged += (s, e) => Pick(() => Change(app.ActiveSheet.Cells[e.RowIndex + 1, e.ColumnIndex + 1], grid[e.ColumnIndex, e.RowIndex].Value));
+            grid.CellEndEdit += (s, e) => Pick(() => Change(app.ActiveSheet.Cells[e.RowIndex + 1, e.ColumnIndex + 1], grid[e.ColumnIndex, e.RowIndex].Value));
             grid.KeyDown += (s, e) =>
             {
                 if (e.KeyCode == Keys.Delete) Change(app.Selection, null);
@@ -162,6 +162,7 @@ namespace StandIn
         {
             if (showing || app.ActiveSheet == null) return;
             showing = true;
+            grid.CancelEdit();
             books.Items.Clear();
             books.Items.AddRange(app.Workbooks.Select(w => w.Name).ToArray());
             books.SelectedIndex = app.Workbooks.IndexOf(app.ActiveWorkbook);
