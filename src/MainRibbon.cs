@@ -32,7 +32,7 @@ namespace EldeBex
             {
                 // Runs after every successful save of any workbook. A 0 result means the book is
                 // not a server template, so nothing is shown.
-                int saveFlag = saveReport();
+                int saveFlag = saveReport(Wb);
                 if (saveFlag==1)
                 {
                     MessageBox.Show("保存成功！");
@@ -212,19 +212,19 @@ namespace EldeBex
         }
 
         //保存方法
-        public int saveReport()
+        public int saveReport(Workbook Wb)
         {
             string userName = "admin";
             int flag = -1;
-            string bookName = ExcelOperator.getActiveWorkBookNameNoExtension();
+            string bookName = System.IO.Path.GetFileNameWithoutExtension(Wb.Name);
             modelReport report = ReportXml.getReportInfo(bookName);
             if (!string.IsNullOrEmpty(report.TEMPLATE_ID))
             {
-                string currentWB = Globals.ThisAddIn.Application.ActiveWorkbook.FullName;
+                string currentWB = Wb.FullName;
                 // Excel keeps the open workbook's file in use, so the workbook is closed before
                 // its saved file is read into TEMPLATE_CONTENT and opened again afterwards. The
                 // bytes sent are those just written by the save that raised this event.
-                Globals.ThisAddIn.Application.ActiveWorkbook.Close();
+                Wb.Close();
                 report.TEMPLATE_CONTENT = MyFileHelper.FileToStreamByte(currentWB);
                 Globals.ThisAddIn.Application.Workbooks.Open(currentWB);
 
@@ -259,7 +259,7 @@ namespace EldeBex
                 // The FileTime suffix gives each generated copy its own file name, so repeated
                 // runs of the same template do not overwrite each other.
                 string reportName = report.TEMPLATE_NAME + "_" + DateTime.Now.ToFileTime();
-                string path = System.IO.Path.Combine(ReportXml.tempReportPath, reportName + ".xls");
+                string path = System.IO.Path.Combine(ReportXml.tempReportPath, reportName + System.IO.Path.GetExtension(Globals.ThisAddIn.Application.ActiveWorkbook.Name));
                 Globals.ThisAddIn.Application.ActiveWorkbook.SaveCopyAs(path);
                 // The copy is opened after SaveCopyAs, so it becomes the active workbook. The cell
                 // writes below go through Application.Sheets and so fill the copy, leaving the
@@ -293,9 +293,9 @@ namespace EldeBex
                 foreach (XmlNode sheet in sheetList)
                 {
                     string sheetName = bllReportDefine.GetNodeAttrValue(sheet, "name");
-                    // The sheet name read from the definition is placed inside the XPath quotes,
-                    // so only that sheet's cell elements are selected.
-                    XmlNodeList cellList = xml.SelectNodes("/report/sheet[@name='" + sheetName + "']/" + enumReport.Element_DefineField.cell.ToString()+"");
+                    // The sheet name read from the definition becomes an XPath literal, so only
+                    // that sheet's cell elements are selected.
+                    XmlNodeList cellList = xml.SelectNodes("/report/sheet[@name=" + ThisAddIn.XPathLiteral(sheetName) + "]/" + enumReport.Element_DefineField.cell.ToString()+"");
                     foreach (XmlNode cell in cellList)
                     {
                         // row and col are 1-based Excel indices taken from the definition.
@@ -332,6 +332,8 @@ namespace EldeBex
                 {
                     for (int j = 0; j < dt.Rows.Count; j++)
                     {
+                        // Each row after the first gets a new cell, so what stood below moves down.
+                        if (j > 0) Globals.ThisAddIn.Application.Sheets[cell.sheet].Cells[row + j, col].Insert(XlInsertShiftDirection.xlShiftDown);
                         Globals.ThisAddIn.Application.Sheets[cell.sheet].Cells[row + j, col].value = dt.Rows[j][cell.field_id].ToString();
                     }
                 }
@@ -349,6 +351,8 @@ namespace EldeBex
                 {
                     for (int j = 0; j < dt.Rows.Count; j++)
                     {
+                        // Each column after the first gets a new cell, so what stood to the right moves right.
+                        if (j > 0) Globals.ThisAddIn.Application.Sheets[cell.sheet].Cells[row, col + j].Insert(XlInsertShiftDirection.xlShiftToRight);
                         Globals.ThisAddIn.Application.Sheets[cell.sheet].Cells[row, col + j].value = dt.Rows[j][cell.field_id].ToString();
                     }
                 }
@@ -560,6 +564,7 @@ namespace EldeBex
             wb.DocumentCompleted += (o, args) =>
             {
                 wb.Document.InvokeScript("openUrl", new object[] { url });
+                wb.Dispose();
             };
         }
 
@@ -571,6 +576,7 @@ namespace EldeBex
             // Passing true makes Navigate open the address in a new browser window rather than in
             // this hidden control.
             browser.Navigate(url, true);
+            browser.Dispose();
         }
         #endregion
 

@@ -54,7 +54,7 @@ namespace EldeBex
         }
 
         //生成XPath字符串字面量
-        private static string XPathLiteral(string value)
+        internal static string XPathLiteral(string value)
         {
             // A null name is treated as empty, so the result is always a valid XPath literal.
             if (value == null) value = "";
@@ -522,9 +522,13 @@ namespace EldeBex
             //更新sheet名称
             string content = modelreport.TEMPLATE_DEFINE;
             // This is a plain text replace on the serialised template, not an XPath query. Every
-            // occurrence of name="old" anywhere in the definition is rewritten.
-            sheetOldName = "name=\"" + sheetOldName + "\"";
-            sheetNewName = "name=\"" + sheetNewName + "\"";
+            // occurrence of name="old" anywhere in the definition is rewritten. Both names are
+            // written as the serialised attribute is, so characters such as & stay escaped.
+            XmlAttribute nameAttr = new XmlDocument().CreateAttribute("name");
+            nameAttr.Value = sheetOldName;
+            sheetOldName = nameAttr.OuterXml;
+            nameAttr.Value = sheetNewName;
+            sheetNewName = nameAttr.OuterXml;
             modelreport.TEMPLATE_DEFINE = content.Replace(sheetOldName, sheetNewName);
             ReportXml.updateReportInfo(modelreport);
         }

@@ -249,9 +249,12 @@ namespace EldeBex.Tests
         public void SheetRenameNeedsANameAndRenamesTheDefinition()
         {
             OpenTemplate(Cell("b2", 2, 2));
-            Answer(Type("txtName", ""), Close, Type("txtName", "汇总表"));
+            Answer(Type("txtName", ""), Close, Type("txtName", "R&D"), Type("txtName", "汇总表"));
             Menu("sheet重命名");
             Assert.Equal(new[] { "Login", "SheetRename", "MessageBoxForm", "SheetRename" }, shown);
+            Assert.Equal("R&D", sheet.Name);
+            Assert.Equal("AREA", ReportXml.getCellProperty(Template, "R&D", 2, 2, "field_id"));
+            Menu("sheet重命名");
             Assert.Equal("汇总表", sheet.Name);
             Assert.Equal("AREA", ReportXml.getCellProperty(Template, "汇总表", 2, 2, "field_id"));
         }
@@ -261,7 +264,11 @@ namespace EldeBex.Tests
         {
             OpenTemplate(Cell("b2", 2, 2) + Cell("b3", 3, 2) + Cell("c2", 2, 3));
             new Range(sheet, 2, 2, 3, 2).Select();
-            Message key = Message.Create(IntPtr.Zero, 0x0100, (IntPtr)46, IntPtr.Zero);
+            //在单元格编辑框或对话框的输入框里按 Delete 只删文字
+            Message key = Message.Create(new TextBox().Handle, 0x0100, (IntPtr)46, IntPtr.Zero);
+            System.Windows.Forms.Application.FilterMessage(ref key);
+            Assert.Equal(3, DefineCells().Count);
+            key = Message.Create(IntPtr.Zero, 0x0100, (IntPtr)46, IntPtr.Zero);
             System.Windows.Forms.Application.FilterMessage(ref key);
             Assert.Equal("c2", string.Join(" ", DefineCells().Select(c => c.GetAttribute("field_name"))));
         }
@@ -298,20 +305,32 @@ namespace EldeBex.Tests
             Assert.Equal(ReportXml.getReportInfo(Template).TEMPLATE_DEFINE, saved.TEMPLATE_DEFINE);
             Assert.Equal(File.ReadAllBytes(file), saved.TEMPLATE_CONTENT);
             Assert.Equal("b2", app.Workbooks.Open(file).Worksheets["Sheet1"].Cells[2, 2].value);
+
+            //保存的不是活动工作簿时，上传的是保存的那个
+            Workbook saving = app.ActiveWorkbook;
+            ReportXml.setCellProperty(Template, "Sheet1", 2, 2, "field_id", "AMOUNT");
+            app.ActiveWorkbook = app.Workbooks[0];
+            saving.Save();
+            Assert.Equal(ReportXml.getReportInfo(Template).TEMPLATE_DEFINE, bllReportDefine.GetReportById("1").TEMPLATE_DEFINE);
         }
 
         [Fact]
         public void GenerateReportFillsACopyDownwardsAndRightwards()
         {
-            OpenTemplate(Cell("b2", 2, 2, "AREA", 0) + Cell("c2", 2, 3, "AMOUNT", 1));
-            Workbook template = app.ActiveWorkbook;
+            //B2 插入方式: 下面的合计随之下移; 工作簿是 xlsx 时副本也是
+            OpenTemplate(Cell("b2", 2, 2, "AREA", 0).Replace("/>", " expansion_mode=\"0\"/>") + Cell("c2", 2, 3, "AMOUNT", 1));
+            sheet.Cells[3, 2].value = "合计";
+            string xlsx = Path.Combine(ReportXml.tempReportPath, Template + ".xlsx");
+            app.ActiveWorkbook.SaveCopyAs(xlsx);
+            Workbook template = app.Workbooks.Open(xlsx);
             ribbon.GenerateReport();
 
             Assert.NotSame(template, app.ActiveWorkbook);
             Assert.StartsWith(Template + "_", app.ActiveWorkbook.Name);
-            Assert.Equal("华东 华北 华南", string.Join(" ", sheet.Cells[2, 2].value, sheet.Cells[3, 2].value, sheet.Cells[4, 2].value));
+            Assert.EndsWith(".xlsx", app.ActiveWorkbook.Name);
+            Assert.Equal("华东 华北 华南 合计", string.Join(" ", sheet.Cells[2, 2].value, sheet.Cells[3, 2].value, sheet.Cells[4, 2].value, sheet.Cells[5, 2].value));
             Assert.Equal("1200.00 860.50 430.00", string.Join(" ", sheet.Cells[2, 3].value, sheet.Cells[2, 4].value, sheet.Cells[2, 5].value));
-            Assert.Null(template.Worksheets["Sheet1"].Cells[3, 2].value);
+            Assert.Equal("合计", template.Worksheets["Sheet1"].Cells[3, 2].value);
         }
     }
 }
