@@ -235,11 +235,10 @@ namespace EldeBex
 
                 for (int i = 0; i < nodeList_1.Count; i++)
                 {
-                    // The variable is named currentRow, but it holds the column value plus one.
-                    int currentRow = int.Parse(nodeList_1[i].Attributes["col"].Value) + 1;
+                    int currentCol = int.Parse(nodeList_1[i].Attributes["col"].Value) + 1;
                     //移动单元格
                     XmlElement xe = (XmlElement)nodeList_1[i];
-                    xe.SetAttribute("col", currentRow.ToString());
+                    xe.SetAttribute("col", currentCol.ToString());
                 }
                 report.TEMPLATE_DEFINE = MyXmlHelper.ConvertXmlToString(xmdoc_1);
                 ReportXml.updateReportInfo(report);
@@ -299,10 +298,10 @@ namespace EldeBex
 
                 for (int i = 0; i < nodeList_1.Count; i++)
                 {
-                    int currentRow = int.Parse(nodeList_1[i].Attributes["col"].Value) + 1;
+                    int currentCol = int.Parse(nodeList_1[i].Attributes["col"].Value) + 1;
                     //移动单元格
                     XmlElement xe = (XmlElement)nodeList_1[i];
-                    xe.SetAttribute("col", currentRow.ToString());
+                    xe.SetAttribute("col", currentCol.ToString());
                 }
                 report.TEMPLATE_DEFINE = MyXmlHelper.ConvertXmlToString(xmdoc_1);
                 ReportXml.updateReportInfo(report);
@@ -409,10 +408,10 @@ namespace EldeBex
 
                 for (int i = 0; i < nodeList_1.Count; i++)
                 {
-                    int currentRow = int.Parse(nodeList_1[i].Attributes["col"].Value) - 1;
+                    int currentCol = int.Parse(nodeList_1[i].Attributes["col"].Value) - 1;
                     //移动单元格
                     XmlElement xe = (XmlElement)nodeList_1[i];
-                    xe.SetAttribute("col", currentRow.ToString());
+                    xe.SetAttribute("col", currentCol.ToString());
                 }
                 report.TEMPLATE_DEFINE = MyXmlHelper.ConvertXmlToString(xmdoc_1);
                 ReportXml.updateReportInfo(report);
@@ -484,10 +483,10 @@ namespace EldeBex
 
                 for (int i = 0; i < nodeList_1.Count; i++)
                 {
-                    int currentRow = int.Parse(nodeList_1[i].Attributes["col"].Value) - 1;
+                    int currentCol = int.Parse(nodeList_1[i].Attributes["col"].Value) - 1;
                     //移动单元格
                     XmlElement xe = (XmlElement)nodeList_1[i];
-                    xe.SetAttribute("col", currentRow.ToString());
+                    xe.SetAttribute("col", currentCol.ToString());
                 }
                 report.TEMPLATE_DEFINE = MyXmlHelper.ConvertXmlToString(xmdoc_1);
                 ReportXml.updateReportInfo(report);
