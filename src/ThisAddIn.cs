@@ -80,9 +80,9 @@ namespace EldeBex
 
         private void h_OnKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
-            // Key value 46 is the Delete key. The hook sees it before Excel clears the cells, and
-            // the stored properties are removed for every cell in the selection.
-            if (e.KeyValue == 46)//delete
+            // The hook sees the Delete key before Excel clears the cells, and the stored
+            // properties are removed for every cell in the selection.
+            if (e.KeyCode == Keys.Delete)
             {
                 string fileName = ExcelOperator.getActiveWorkBookNameNoExtension();
                 string sheetName = this.Application.ActiveSheet.Name;
