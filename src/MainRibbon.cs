@@ -90,19 +90,19 @@ namespace EldeBex
                 int targetCellCol = Target.Column;
                 string activeBookName = ExcelOperator.getActiveWorkBookNameNoExtension();
                 string activeSheet = Globals.ThisAddIn.Application.ActiveSheet.Name;
-                string direct = ReportXml.getCellProperty(activeBookName, activeSheet, targetCellRow, targetCellCol, Report.Model.enumReport.Element_DefineField.@expansion_direction.ToString());
+                string direct = ReportXml.getCellProperty(activeBookName, activeSheet, targetCellRow, targetCellCol, Report.Model.enumReport.Element_DefineField.expansion_direction.ToString());
                 if (!string.IsNullOrEmpty(direct))
                 {
                     cbExpDirect.Text = Enum.GetName(typeof(enumReport.Cell_ExpansionDirection), int.Parse(direct));
                 }
 
-                string mode = ReportXml.getCellProperty(activeBookName, activeSheet, targetCellRow, targetCellCol, Report.Model.enumReport.Element_DefineField.@expansion_mode.ToString());
+                string mode = ReportXml.getCellProperty(activeBookName, activeSheet, targetCellRow, targetCellCol, Report.Model.enumReport.Element_DefineField.expansion_mode.ToString());
                 if (!string.IsNullOrEmpty(mode))
                 {
                     cbExpMode.Text = Enum.GetName(typeof(enumReport.Cell_ExpansionMode), int.Parse(mode));
                 }
 
-                string dataConfig = ReportXml.getCellProperty(activeBookName, activeSheet, targetCellRow, targetCellCol, Report.Model.enumReport.Element_DefineField.@data_config.ToString());
+                string dataConfig = ReportXml.getCellProperty(activeBookName, activeSheet, targetCellRow, targetCellCol, Report.Model.enumReport.Element_DefineField.data_config.ToString());
                 if (!string.IsNullOrEmpty(dataConfig))
                 {
                     cbDataConfig.Text = Enum.GetName(typeof(enumReport.Cell_DataConfig), int.Parse(dataConfig));
@@ -295,7 +295,7 @@ namespace EldeBex
                     string sheetName = bllReportDefine.GetNodeAttrValue(sheet, "name");
                     // The sheet name read from the definition becomes an XPath literal, so only
                     // that sheet's cell elements are selected.
-                    XmlNodeList cellList = xml.SelectNodes("/report/sheet[@name=" + ThisAddIn.XPathLiteral(sheetName) + "]/" + enumReport.Element_DefineField.cell.ToString()+"");
+                    XmlNodeList cellList = xml.SelectNodes("/report/sheet[@name=" + ThisAddIn.XPathLiteral(sheetName) + "]/" + enumReport.Element_DefineField.cell.ToString());
                     foreach (XmlNode cell in cellList)
                     {
                         // row and col are 1-based Excel indices taken from the definition.
