@@ -178,11 +178,10 @@ namespace EldeBex
         {
             int row = this.Application.ActiveCell.Row;
             int col = this.Application.ActiveCell.Column;
-            modelReport report = new modelReport();
 
             string filenameNoExt = ExcelOperator.getActiveWorkBookNameNoExtension();
             string sheetName = this.Application.ActiveSheet.Name;
-            report = ReportXml.getReportInfo(filenameNoExt);
+            modelReport report = ReportXml.getReportInfo(filenameNoExt);
 
             // A workbook with no stored template has an empty TEMPLATE_ID. In that case Excel
             // still changes, but nothing is written back.
@@ -218,11 +217,10 @@ namespace EldeBex
         {
             int row = this.Application.ActiveCell.Row;
             int col = this.Application.ActiveCell.Column;
-            modelReport report = new modelReport();
 
             string filenameNoExt = ExcelOperator.getActiveWorkBookNameNoExtension();
             string sheetName = this.Application.ActiveSheet.Name;
-            report = ReportXml.getReportInfo(filenameNoExt);
+            modelReport report = ReportXml.getReportInfo(filenameNoExt);
 
             if (!string.IsNullOrEmpty(report.TEMPLATE_ID))
             {
@@ -250,11 +248,10 @@ namespace EldeBex
         {
             int row = this.Application.ActiveCell.Row;
             int col = this.Application.ActiveCell.Column;
-            modelReport report = new modelReport();
 
             string filenameNoExt = ExcelOperator.getActiveWorkBookNameNoExtension();
             string sheetName = this.Application.ActiveSheet.Name;
-            report = ReportXml.getReportInfo(filenameNoExt);
+            modelReport report = ReportXml.getReportInfo(filenameNoExt);
 
             if (!string.IsNullOrEmpty(report.TEMPLATE_ID))
             {
@@ -282,11 +279,10 @@ namespace EldeBex
         {
             int row = this.Application.ActiveCell.Row;
             int col = this.Application.ActiveCell.Column;
-            modelReport report = new modelReport();
 
             string filenameNoExt = ExcelOperator.getActiveWorkBookNameNoExtension();
             string sheetName = this.Application.ActiveSheet.Name;
-            report = ReportXml.getReportInfo(filenameNoExt);
+            modelReport report = ReportXml.getReportInfo(filenameNoExt);
 
             if (!string.IsNullOrEmpty(report.TEMPLATE_ID))
             {
@@ -349,11 +345,10 @@ namespace EldeBex
         {
             int row = this.Application.ActiveCell.Row;
             int col = this.Application.ActiveCell.Column;
-            modelReport report = new modelReport();
 
             string filenameNoExt = ExcelOperator.getActiveWorkBookNameNoExtension();
             string sheetName = this.Application.ActiveSheet.Name;
-            report = ReportXml.getReportInfo(filenameNoExt);
+            modelReport report = ReportXml.getReportInfo(filenameNoExt);
 
             if (!string.IsNullOrEmpty(report.TEMPLATE_ID))
             {
@@ -386,11 +381,10 @@ namespace EldeBex
         {
             int row = this.Application.ActiveCell.Row;
             int col = this.Application.ActiveCell.Column;
-            modelReport report = new modelReport();
 
             string filenameNoExt = ExcelOperator.getActiveWorkBookNameNoExtension();
             string sheetName = this.Application.ActiveSheet.Name;
-            report = ReportXml.getReportInfo(filenameNoExt);
+            modelReport report = ReportXml.getReportInfo(filenameNoExt);
 
             if (!string.IsNullOrEmpty(report.TEMPLATE_ID))
             {
@@ -423,11 +417,10 @@ namespace EldeBex
         {
             int row = this.Application.ActiveCell.Row;
             int col = this.Application.ActiveCell.Column;
-            modelReport report = new modelReport();
 
             string filenameNoExt = ExcelOperator.getActiveWorkBookNameNoExtension();
             string sheetName = this.Application.ActiveSheet.Name;
-            report = ReportXml.getReportInfo(filenameNoExt);
+            modelReport report = ReportXml.getReportInfo(filenameNoExt);
 
             if (!string.IsNullOrEmpty(report.TEMPLATE_ID))
             {
@@ -461,11 +454,10 @@ namespace EldeBex
         {
             int row = this.Application.ActiveCell.Row;
             int col = this.Application.ActiveCell.Column;
-            modelReport report = new modelReport();
 
             string filenameNoExt = ExcelOperator.getActiveWorkBookNameNoExtension();
             string sheetName = this.Application.ActiveSheet.Name;
-            report = ReportXml.getReportInfo(filenameNoExt);
+            modelReport report = ReportXml.getReportInfo(filenameNoExt);
 
             if (!string.IsNullOrEmpty(report.TEMPLATE_ID))
             {
